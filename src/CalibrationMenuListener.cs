@@ -30,6 +30,7 @@ public class CalibrationMenuListener : MonoBehaviour
 			// Only the first click stores the calibration; the sideways tilt at that moment
 			// becomes the player's neutral reference.
 			GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>().accelerometerRefrenceVal = Input.acceleration.x;
+			StartCoroutine(CountDown(1f));
 
 		}
 	}

@@ -12,6 +12,20 @@ public class NPC : MonoBehaviour {
 
 	protected bool isActive;
 
+	void Awake() {
+
+		initializeComponents();
+		getPlayer();
+	}
+
+	// An NPC moves only once NPCManager has activated it.
+	void Update() {
+
+		if (isActive) {
+			navigate();
+		}
+	}
+
 	public virtual void navigate() {
 
 	}

@@ -11,6 +11,13 @@ public class NPCAlly : NPC {
 
 	private bool isAnimatorPresent;
 
+	public float casualSpeed, followSpeed, escapeSpeed, allyTurnSpeed;
+
+	void Start () {
+
+		setParameters (casualSpeed, followSpeed, escapeSpeed, allyTurnSpeed);
+	}
+
 	public void setParameters(float casualSpeed, float followSpeed, float escapeSpeed, float turnSpeed) {
 		
 		casualMoveSpeed = casualSpeed;

@@ -7,6 +7,13 @@ public class NPCQuest : NPC {
 	private float casualMoveSpeed;
 	protected bool  isMove;
 
+	public float moveSpeed, walkInterval;
+
+	void Start () {
+
+		setParameters (moveSpeed, walkInterval);
+	}
+
 	public void setParameters (float moveSpeed, float walkInterval) {
 
 		casualMoveSpeed = moveSpeed;

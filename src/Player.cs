@@ -34,6 +34,17 @@ public class Player : MonoBehaviour
 
 	private float moveSpeed = 10.0f;
 
+	void Start()
+	{
+		InitializeComponents();
+		InitializeJoystick();
+	}
+
+	void Update()
+	{
+		NavigatePlayer();
+	}
+
 	public void InitializeJoystick()
 	{
 		joystick = GameObject.FindWithTag ("Joystick").GetComponent<EasyMobileJoystick> ();
