@@ -761,7 +761,11 @@ namespace UnityStandIn
 
 		public static void Reset()
 		{
-			foreach (GameObject go in objects.ToList()) go.destroyed = true;
+			foreach (GameObject go in objects)
+			{
+				go.destroyed = true;
+				foreach (Component c in go.components) c.destroyed = true;
+			}
 			objects.Clear(); fades.Clear(); resources.Clear(); invokes.Clear(); routines.Clear(); doomed.Clear();
 			Log.Clear(); GuiDraws.Clear(); PlayerPrefs.ints.Clear(); Physics.ignored.Clear();
 			time = 0; fixedBacklog = 0; frame = 0; pendingLevel = null;
