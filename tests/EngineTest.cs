@@ -27,6 +27,12 @@ public abstract class EngineTest
 		return child;
 	}
 
+	// A serialized private field, as the scene assigns it.
+	protected static void Assign(object component, string field, object value)
+	{
+		component.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(component, value);
+	}
+
 	protected static GameObject Tagged(string name, string tag, params System.Type[] components)
 	{
 		var go = new GameObject(name) { tag = tag };
