@@ -87,7 +87,8 @@ public class LevelFailListener : MonoBehaviour
 		// The HUD is removed as well before the loading overlay and the scene load.
 		Destroy( GameObject.FindWithTag("Hud"));
 		Instantiate(Resources.Load("uGUIMenus/Loading"));
-		StartCoroutine(SingeltonBase<MenuManager>.Instance.LoadScene(1f));
+		// Run by the MenuManager: this menu is destroyed above, and its coroutines with it.
+		SingeltonBase<MenuManager>.Instance.StartCoroutine(SingeltonBase<MenuManager>.Instance.LoadScene(1f));
 		
 		// A retry consumes the double reward flag and saves it.
 		if(UserPrefs.isDoubleRewardPurchased == true)

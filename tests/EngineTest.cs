@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityStandIn;
 using Xunit;
@@ -39,4 +40,25 @@ public abstract class EngineTest
 		foreach (System.Type type in components) go.AddComponent(type);
 		return go;
 	}
+
+	protected static GameObject Inactive(string name, string tag = "Untagged")
+	{
+		GameObject go = Tagged(name, tag);
+		go.SetActive(false);
+		return go;
+	}
+
+	// A horse that a menu or the HUD can find, standing still.
+	protected static PlayerController StandingHorse()
+	{
+		GameObject body = Inactive("Horse", "Player");
+		body.AddComponent<Animator>();
+		var horse = body.AddComponent<PlayerController>();
+		horse.enabled = false;
+		body.SetActive(true);
+		return horse;
+	}
+
+	protected static AudioSource Music { get { return SoundManager.Instance.GetComponentsInChildren<AudioSource>().Single(s => s.clip && s.clip.name == "MenuMusic"); } }
+	protected static AudioSource Effects { get { return SoundManager.Instance.GetComponentsInChildren<AudioSource>().Single(s => !s.clip); } }
 }

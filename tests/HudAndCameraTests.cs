@@ -6,23 +6,6 @@ using Xunit;
 
 public class HudAndCameraTests : EngineTest
 {
-	static GameObject Inactive(string name, string tag = "Untagged")
-	{
-		GameObject go = Tagged(name, tag);
-		go.SetActive(false);
-		return go;
-	}
-
-	static PlayerController StandingHorse()
-	{
-		GameObject body = Inactive("Horse", "Player");
-		body.AddComponent<Animator>();
-		var horse = body.AddComponent<PlayerController>();
-		horse.enabled = false;
-		body.SetActive(true);
-		return horse;
-	}
-
 	[Fact]
 	public void CameraFollowsEmptyBodyAtTheGameplayDistanceAndHoldsItWhenCrashed()
 	{

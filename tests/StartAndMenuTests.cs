@@ -30,8 +30,7 @@ public class StartAndMenuTests : EngineTest
 		Host.RunFrames(1);
 
 		Assert.NotNull(GameObject.FindWithTag("MainMenu"));
-		AudioSource music = SoundManager.Instance.GetComponentsInChildren<AudioSource>().Single(s => s.clip && s.clip.name == "MenuMusic");
-		Assert.True(music.isPlaying && music.loop);
+		Assert.True(Music.isPlaying && Music.loop);
 
 		GameManager game = GameManager.Instance;
 		Application.LoadLevel("MenuScene");
