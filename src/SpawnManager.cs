@@ -31,6 +31,8 @@ public class SpawnManager : MonoBehaviour {
     
     public void saveEnemyTransform(EnemyBO enemy)
     {
+        // A new record for each save, so an enemy still waiting in the queue keeps its own values.
+        tempEnemyObject = new EnemyBO();
         tempEnemyObject.enemyName = enemy.enemyName;
         tempEnemyObject.enemyPosition = enemy.enemyPosition;
         tempEnemyObject.enemyRotation = enemy.enemyRotation;
