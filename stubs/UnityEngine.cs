@@ -136,7 +136,6 @@ namespace UnityEngine
 			foreach (Transform child in go.transform.children) Collect(child.gameObject, found);
 		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null); }
 		public void SendMessage(string methodName, object value)
 		{
 			foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList()) Host.Call(b, methodName, value);
@@ -160,9 +159,7 @@ namespace UnityEngine
 
 		public bool CompareTag(string tag) { return owner.CompareTag(tag); }
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
-		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
-		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
 
 		// A copy made by Instantiate gets its own copies of the state that a stand-in keeps in collections.
 		internal virtual void AfterCopy() { }
@@ -778,7 +775,6 @@ namespace UnityStandIn
 
 		public static void SetAcceleration(Vector3 acceleration) { Input.acceleration = acceleration; }
 		public static void SetTouches(params Touch[] touches) { Input.touches = touches; }
-		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
 		public static void SetMemory(int megabytes) { SystemInfo.systemMemorySize = megabytes; }
 		public static void RegisterResource(string path, Object asset) { resources[path] = asset; }
 		public static T[] FindAll<T>() { return SceneComponents().OfType<T>().ToArray(); }
