@@ -182,7 +182,7 @@ public class PauseAndLevelEndTests : EngineTest
 		UserPrefs.Item1Speed = UserPrefs.Item1Jump = UserPrefs.Item1Stamina = 10;
 		SoundManager.Instance.playRunSound();
 		LevelFailListener fail = LevelFail();
-		Assert.False(SoundManager.Instance.GetComponentsInChildren<AudioSource>().Any(a => a.isPlaying));
+		Assert.DoesNotContain(SoundManager.Instance.GetComponentsInChildren<AudioSource>(), a => a.isPlaying);
 		Assert.Contains("GameAnalytics: progression Fail WildWest:WildWest:3 score 0", Host.Log);
 		Assert.Contains("Audio: one shot LEVELFAIL", Host.Log);
 		Assert.True(Music.mute && Variables.isLevelFail);

@@ -151,7 +151,7 @@ public class StartAndMenuTests : EngineTest
 		menus.SwitchNextMenu();
 		Host.RunFrames(1);
 		Assert.Equal(State.PLAYERSELECTIONMENU, GameManager.Instance.GetCurrentGameState());
-		Assert.Single(new[] { "MainMenu", "ModeSelection", "LevelSelectionMenu", "PlayerSelectionMenu" }.Where(t => GameObject.FindWithTag(t) != null));
+		Assert.Single(new[] { "MainMenu", "ModeSelection", "LevelSelectionMenu", "PlayerSelectionMenu" }, t => GameObject.FindWithTag(t) != null);
 
 		menus.SkipPreviousMenu();
 		Host.RunFrames(1);
