@@ -923,7 +923,7 @@ namespace UnityStandIn
 			{
 				if (r.owner.destroyed || !r.owner.gameObject.activeInHierarchy) { routines.Remove(r); continue; }
 				if (r.startFrame == frame || r.wakeAt > time + 1e-5 || (r.waitFor != null && !r.waitFor.done)) continue;
-				if (routines.Contains(r)) Advance(r);
+				Advance(r);
 			}
 		}
 
