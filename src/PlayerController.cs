@@ -10,7 +10,7 @@ public class PlayerController : MonoBehaviour
 	// 0 to 1, set by the tilt sensitivity bar.
 	public float turnSpeed = 0.5f;
 	// Degrees a second at full tilt and full sensitivity.
-	public float maxTurnRate = 90f;
+	const float maxTurnRate = 90f;
 	[HideInInspector]
 	public float accelerometerRefrenceVal;
 	public Animator riderAnimator;

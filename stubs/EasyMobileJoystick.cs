@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class EasyMobileJoystick : MonoBehaviour
 {
-	public float radius = 100f;
+	const float radius = 100f;
 
 	public Vector2 position
 	{

@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace GameAnalyticsSDK
 {
-	public enum GAProgressionStatus { Undefined, Start, Complete, Fail }
+	public enum GAProgressionStatus { Fail }
 
 	public static class GameAnalytics
 	{

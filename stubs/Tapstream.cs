@@ -1,5 +1,5 @@
 // Stand-in for the Tapstream install-tracking SDK. No tracking server can be reached here: Create
-// keeps what the tracker was created with and says so in the log.
+// keeps the account and settings that the tracker was created with and says so in the log.
 using UnityEngine;
 
 public class Tapstream
@@ -8,19 +8,18 @@ public class Tapstream
 
 	public static Tapstream Instance { get; private set; }
 
-	public readonly string AccountName, DeveloperSecret;
+	public readonly string AccountName;
 	public readonly Config Settings;
 
-	Tapstream(string accountName, string developerSecret, Config config)
+	Tapstream(string accountName, Config config)
 	{
 		AccountName = accountName;
-		DeveloperSecret = developerSecret;
 		Settings = config;
 	}
 
 	public static void Create(string accountName, string developerSecret, Config config)
 	{
-		Instance = new Tapstream(accountName, developerSecret, config);
+		Instance = new Tapstream(accountName, config);
 		Debug.Log("Tapstream: tracker created for " + accountName);
 	}
 

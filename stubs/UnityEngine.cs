@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (namespace UnityEngine and the namespaces the scripts name).
 // Unity cannot run here, so this plain replacement holds only the members the game calls. The
-// object model, messages (Awake, Start, Update, FixedUpdate, OnGUI, OnDestroy, SendMessage),
+// object model, messages (Awake, Start, Update, FixedUpdate, OnGUI, SendMessage),
 // Invoke, coroutines, time, scene loads, Resources, PlayerPrefs and the math do their real work;
 // components keep their state, and nothing is rendered, heard or simulated. The host's part
 // (running frames, reset, input, Resources registrations, the log) is UnityStandIn.Host.
@@ -16,10 +16,10 @@ namespace UnityEngine.EventSystems { internal static class Namespace { } }
 
 namespace UnityEngine
 {
-	public enum HideFlags { None = 0, HideAndDontSave = 61 }
-	public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
+	public enum HideFlags { HideAndDontSave = 61 }
+	public enum ThreadPriority { Low = 0, Normal = 2 }
 	public enum TextureFormat { RGB24 = 3 }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended }
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
@@ -51,7 +51,6 @@ namespace UnityEngine
 		internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
 
 		public static void Destroy(Object obj) { Host.Destroy(obj, 0f); }
-		public static void Destroy(Object obj, float t) { Host.Destroy(obj, t); }
 		public static Object Instantiate(Object original) { return Host.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Host.Clone(original, position, rotation); }
 
@@ -155,9 +154,7 @@ namespace UnityEngine
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
 		public override string name { get { return owner.name; } set { owner.name = value; } }
-		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 
-		public bool CompareTag(string tag) { return owner.CompareTag(tag); }
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 		public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
 
@@ -228,7 +225,7 @@ namespace UnityEngine
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
+		internal Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 
@@ -264,13 +261,13 @@ namespace UnityEngine
 
 		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
 
-		public Vector3 TransformPoint(Vector3 point)
+		Vector3 TransformPoint(Vector3 point)
 		{
-			Vector3 inParent = localPos + localRot * Vector3.Scale(localScl, point);
+			Vector3 inParent = localPos + localRot * new Vector3(localScl.x * point.x, localScl.y * point.y, localScl.z * point.z);
 			return parentTransform == null ? inParent : parentTransform.TransformPoint(inParent);
 		}
 
-		public Vector3 InverseTransformPoint(Vector3 point)
+		Vector3 InverseTransformPoint(Vector3 point)
 		{
 			Vector3 inParent = parentTransform == null ? point : parentTransform.InverseTransformPoint(point);
 			Vector3 p = Quaternion.Inverse(localRot) * (inParent - localPos);
@@ -280,7 +277,7 @@ namespace UnityEngine
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 		public void Translate(Vector3 translation) { position += TransformDirection(translation); }
 		public void Rotate(float xAngle, float yAngle, float zAngle) { localRot = localRot * Quaternion.Euler(xAngle, yAngle, zAngle); }
-		public void LookAt(Transform target) { rotation = Quaternion.LookRotation(target.position - position, Vector3.up); }
+		public void LookAt(Transform target) { rotation = Quaternion.LookRotation(target.position - position); }
 	}
 
 	public sealed class RectTransform : Transform
@@ -417,12 +414,10 @@ namespace UnityEngine
 	{
 		internal static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
 
-		public static void IgnoreCollision(Collider collider1, Collider collider2) { IgnoreCollision(collider1, collider2, true); }
-
-		public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore)
+		public static void IgnoreCollision(Collider collider1, Collider collider2)
 		{
-			if (ignore) { ignored.Add((collider1, collider2)); ignored.Add((collider2, collider1)); }
-			else { ignored.Remove((collider1, collider2)); ignored.Remove((collider2, collider1)); }
+			ignored.Add((collider1, collider2));
+			ignored.Add((collider2, collider1));
 		}
 
 		public static bool GetIgnoreCollision(Collider collider1, Collider collider2) { return ignored.Contains((collider1, collider2)); }
@@ -523,15 +518,15 @@ namespace UnityEngine
 		public static void RotateAroundPivot(float angle, Vector2 pivotPoint) { Host.guiAngle += angle; }
 	}
 
+	// Nothing is rendered, so a draw's place is not kept.
 	public struct Rect
 	{
-		public float x, y, width, height;
-		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+		public Rect(float x, float y, float width, float height) { }
 	}
 
 	public struct Color
 	{
-		public float r, g, b, a;
+		readonly float r, g, b, a;
 		public Color(float r, float g, float b) : this(r, g, b, 1f) { }
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 	}
@@ -540,7 +535,7 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
-		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
+		internal static Vector2 zero { get { return new Vector2(0f, 0f); } }
 		public override string ToString() { return "(" + x + ", " + y + ")"; }
 	}
 
@@ -552,34 +547,32 @@ namespace UnityEngine
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
+		internal static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
 
 		public void Set(float newX, float newY, float newZ) { x = newX; y = newY; z = newZ; }
-		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
+		internal float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 
 		public Vector3 normalized
 		{
-			get { float m = magnitude; return m > 1e-5f ? this / m : zero; }
+			get { float m = magnitude; return m > 1e-5f ? this * (1f / m) : zero; }
 		}
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
-		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
-		public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
+		internal static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
 	}
 
 	public struct Quaternion
 	{
-		public float x, y, z, w;
-		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+		internal float x, z, w;
+		public float y;
+		internal Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
 		public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
 
@@ -595,11 +588,11 @@ namespace UnityEngine
 		public static Vector3 operator *(Quaternion q, Vector3 v)
 		{
 			Vector3 u = new Vector3(q.x, q.y, q.z);
-			Vector3 t = 2f * Vector3.Cross(u, v);
-			return v + q.w * t + Vector3.Cross(u, t);
+			Vector3 t = Vector3.Cross(u, v) * 2f;
+			return v + t * q.w + Vector3.Cross(u, t);
 		}
 
-		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
+		internal static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
 		static Quaternion Axis(Vector3 axis, float degrees)
 		{
@@ -633,8 +626,9 @@ namespace UnityEngine
 
 		static float Degrees(double radians) { return Mathf.Repeat((float)(radians * 180.0 / Math.PI), 360f); }
 
-		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
+		public static Quaternion LookRotation(Vector3 forward)
 		{
+			Vector3 upwards = Vector3.up;
 			Vector3 f = forward.normalized;
 			if (f.magnitude < 1e-5f) return identity;
 			Vector3 r = Vector3.Cross(upwards, f).normalized;
@@ -664,8 +658,6 @@ namespace UnityEngine
 			}
 			return Normalize(q);
 		}
-
-		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
 
 		static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
 
@@ -699,11 +691,11 @@ namespace UnityEngine
 		public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
 		public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
 		public static int Max(int a, int b) { return a > b ? a : b; }
-		public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
+		internal static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Round(float f) { return (float)Math.Round(f, MidpointRounding.ToEven); }
-		public static float Repeat(float t, float length) { return Clamp(t - (float)Math.Floor(t / length) * length, 0f, length); }
+		internal static float Repeat(float t, float length) { return Clamp(t - (float)Math.Floor(t / length) * length, 0f, length); }
 
 		public static float LerpAngle(float a, float b, float t)
 		{
@@ -960,7 +952,6 @@ namespace UnityStandIn
 			}
 			else if (obj is Component c)
 			{
-				if (c is MonoBehaviour b && b.awoken) Call(b, "OnDestroy", null);
 				c.gameObject.components.Remove(c);
 			}
 			obj.destroyed = true;

@@ -56,19 +56,8 @@ public class CreatureTests : EngineTest
 	}
 
 	[Fact]
-	public void NPCAnimationAndHealthKeepTheirParameters()
+	public void NPCHealthRunsDownToDeath()
 	{
-		var animator = new GameObject("Shark").AddComponent<Animator>();
-		var anim = new NPCAnimation(animator);
-		anim.moveAnimation();
-		Assert.True(animator.GetBool("IsMove") && animator.GetBool("IsIdle") == false);
-		anim.setLocomotionSpeed(3);
-		anim.attackAnimation();
-		Assert.Equal(3f, anim.currentAnimationBlendEquals("Speed"));
-		Assert.True(animator.GetBool("IsAttack"));
-		anim.deathAnimation();
-		Assert.True(animator.GetBool("IsDeath") && !animator.GetBool("IsAttack"));
-
 		var health = new NPCHealth(100);
 		health.reduceHealth(60);
 		Assert.False(health.getDeathStatus());

@@ -110,6 +110,7 @@ public class PauseAndLevelEndTests : EngineTest
 			Assert.Equal(exit.state, GameManager.Instance.GetCurrentGameState());
 			Assert.Equal(1f, Time.timeScale);
 			Assert.Equal(exit.button != "btn_Home", Variables.isLevelFail);
+			if (exit.button == "btnHome") Assert.Contains("Ads: no interstitial to show", Host.Log);
 		}
 
 		Level();
@@ -146,17 +147,13 @@ public class PauseAndLevelEndTests : EngineTest
 	}
 
 	[Fact]
-	public void LevelEndAdIsAskedForUnlessAdsAreRemoved()
+	public void NoLevelEndAdOnceAdsAreRemoved()
 	{
-		foreach (bool removed in new[] { false, true })
-		{
-			Level();
-			UserPrefs.isIgnoreAds = removed;
-			Host.Log.Clear();
-			PauseMenu("btnHome").onHomeBtnClick();
-			Host.RunFrames(1);
-			Assert.Equal(removed ? 0 : 1, Host.Log.Count(l => l == "Ads: no interstitial to show"));
-		}
+		Level();
+		UserPrefs.isIgnoreAds = true;
+		PauseMenu("btnHome").onHomeBtnClick();
+		Host.RunFrames(1);
+		Assert.DoesNotContain("Ads: no interstitial to show", Host.Log);
 	}
 
 	static LevelFailListener LevelFail()

@@ -62,7 +62,7 @@ public class RidingTests : EngineTest
 
 		Host.SetAcceleration(new Vector3(0.6f, 0, 0));
 		Host.RunFor(1f);
-		Assert.Equal(0.4f * 0.5f * horse.maxTurnRate, horse.transform.eulerAngles.y, 2);
+		Assert.Equal(0.4f * 0.5f * 90f, horse.transform.eulerAngles.y, 2);
 
 		horse.enabled = false;
 		Vector3 stand = horse.transform.position;

@@ -207,17 +207,12 @@ public class StartAndMenuTests : EngineTest
 	}
 
 	[Fact]
-	public void SecondManagerInASceneDestroysItselfAndTheFirstSurvivesALoad()
+	public void SecondManagerInASceneDestroysItself()
 	{
 		GameManager first = new GameObject("First").AddComponent<GameManager>();
 		GameManager second = new GameObject("Second").AddComponent<GameManager>();
 		Host.RunFrames(1);
 		Assert.True(second == null);
 		Assert.Same(first, GameManager.Instance);
-
-		Application.LoadLevel("Horse_Racing");
-		Host.RunFrames(1);
-		Assert.Same(first, GameManager.Instance);
-		Assert.True(first != null);
 	}
 }

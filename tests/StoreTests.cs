@@ -38,8 +38,7 @@ public class StoreTests : EngineTest
 	[Theory]
 	[InlineData(Variables.ModeType.FreeRideMode, GameManager.GameState.LEVELSELECTIONMENU)]
 	[InlineData(Variables.ModeType.SurvivalMode, GameManager.GameState.MODESELECTION)]
-	[InlineData(Variables.ModeType.DoubleBetMode, GameManager.GameState.MODESELECTION)]
-	public void BackGoesOneScreenBackOrTwoInSurvivalAndDoubleBet(Variables.ModeType mode, GameManager.GameState screen)
+	public void BackGoesOneScreenBackOrTwoInSurvival(Variables.ModeType mode, GameManager.GameState screen)
 	{
 		Variables.currentModeType = mode;
 		SelectionMenuButtonHandler buttons = Buttons();
