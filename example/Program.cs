@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityStandIn;
 
 Host.Reset();
-UserPrefs.Load();
 Application.LoadLevel("MenuScene");
 Host.RunFrames(1);
 new GameObject("SceneSwitcher").AddComponent<SwitchScene>();

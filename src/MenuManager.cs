@@ -13,6 +13,13 @@ public class MenuManager : SingeltonBase<MenuManager>
 
 	private GameObject currentMenu;
 
+	// The first manager of the game's start: the saved settings are loaded before anything reads them.
+	public override void Awake()
+	{
+		base.Awake();
+		UserPrefs.Load();
+	}
+
 	private List<GameManager.GameState> Screens()
 	{
 		List<GameManager.GameState> screens = new List<GameManager.GameState> {

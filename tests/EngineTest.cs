@@ -20,6 +20,13 @@ public abstract class EngineTest
 		Variables.currentModeType = Variables.ModeType.FreeRideMode;
 	}
 
+	// The game's start: MenuScene's object with SwitchScene, one frame.
+	protected static void StartGame()
+	{
+		new GameObject("SceneSwitcher").AddComponent<SwitchScene>();
+		Host.RunFrames(1);
+	}
+
 	protected static GameObject Child(GameObject parent, string name, params System.Type[] components)
 	{
 		var child = new GameObject(name);

@@ -174,12 +174,13 @@ public class PauseAndLevelEndTests : EngineTest
 	[Fact]
 	public void LevelFailedFadesInStopsTheRunLogsAndItsButtonsLeave()
 	{
+		StartGame();
 		Level();
 		UserPrefs.currentLevel = 2;
 		UserPrefs.Item1Speed = UserPrefs.Item1Jump = UserPrefs.Item1Stamina = 10;
 		SoundManager.Instance.playRunSound();
 		LevelFailListener fail = LevelFail();
-		Assert.DoesNotContain(SoundManager.Instance.GetComponentsInChildren<AudioSource>(), a => a.isPlaying);
+		Assert.Equal(new[] { Music }, SoundManager.Instance.GetComponentsInChildren<AudioSource>().Where(a => a.isPlaying));
 		Assert.Contains("GameAnalytics: progression Fail WildWest:WildWest:3 score 0", Host.Log);
 		Assert.Contains("Audio: one shot LEVELFAIL", Host.Log);
 		Assert.True(Music.mute && Variables.isLevelFail);
@@ -225,6 +226,7 @@ public class PauseAndLevelEndTests : EngineTest
 	{
 		GameObject lockedPopup = Host.Prefab("uGUIMenus/LockedLevelSkip");
 		lockedPopup.tag = "LockedLevelSkip";
+		StartGame();
 		var skips = new (int episode, int level, int unlocked, int clicks, string loaded, int popups, State state, int levelAfter)[] {
 			(1, 3, 6, 1, "Loaded level Horse_Racing", 0, State.GAMEPLAY, 4),
 			(1, 5, 6, 2, null, 1, State.LEVELFAIL, 5),

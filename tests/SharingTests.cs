@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandIn;
@@ -20,8 +21,10 @@ public class SharingTests : EngineTest
 		GameObject field = Child(popup, "TweetField", typeof(Text), typeof(SocialManagerLocalize));
 		field.tag = "TweetField";
 		field.GetComponent<Text>().text = "Riding!";
-		SoundManager.Instance.MuteSound();
-		UserPrefs.isSound = false;
+		PlayerPrefs.SetInt("isSound", 0);
+		PlayerPrefs.SetInt("totalCoins", 500);
+		PlayerPrefs.SetInt("playerUnlockArray2", 1);
+		StartGame();
 
 		Click("btn_Twitter");
 		Assert.True(social.TwitterIsLogedIn());
@@ -34,6 +37,8 @@ public class SharingTests : EngineTest
 		Assert.Equal(new[] { "Riding!" }, social.postedTweets);
 		Assert.Null(GameObject.FindWithTag("TweetPopup"));
 		Assert.Equal(1, PlayerPrefs.GetInt("gemAwardedOnTwitterShare"));
+		// The save keeps what the game started with.
+		Assert.Equal(new[] { 500, 1, 0 }, new[] { "totalCoins", "playerUnlockArray2", "isSound" }.Select(k => PlayerPrefs.GetInt(k)));
 		Assert.True(Effects.mute);
 
 		UserPrefs.isSound = true;

@@ -23,20 +23,19 @@ public class StartAndMenuTests : EngineTest
 	}
 
 	[Fact]
-	public void GameStartOpensTheStartMenuWithMusicAndKeepsOneOfEachManager()
+	public void GameStartOpensTheStartMenuWithTheSavedMusicSettingAndKeepsOneOfEachManager()
 	{
+		PlayerPrefs.SetInt("isMusic", 0);
 		Menu("MainMenu", "MainMenu");
-		new GameObject("SceneSwitcher").AddComponent<SwitchScene>();
-		Host.RunFrames(1);
+		StartGame();
 
 		Assert.NotNull(GameObject.FindWithTag("MainMenu"));
-		Assert.True(Music.isPlaying && Music.loop);
+		Assert.True(Music.isPlaying && Music.loop && Music.mute);
 
 		GameManager game = GameManager.Instance;
 		Application.LoadLevel("MenuScene");
 		Host.RunFrames(1);
-		new GameObject("SceneSwitcher").AddComponent<SwitchScene>();
-		Host.RunFrames(1);
+		StartGame();
 
 		Assert.Same(game, GameManager.Instance);
 		Assert.Single(Host.FindAll<GameManager>());
