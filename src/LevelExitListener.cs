@@ -154,12 +154,14 @@ public class LevelExitListener : MonoBehaviour {
 		SingeltonBase<SoundManager>.Instance.stopRunSound();
 		SingeltonBase<SoundManager>.Instance.stopFastRunSound();
 		SingeltonBase<SoundManager>.Instance.stopWalkSound();
+		Time.timeScale = 1;
 		Instantiate(Resources.Load("uGUIMenus/Loading"));
 		
 		SingeltonBase<AdsManager>.Instance.ShowMopubAdOnLevelEnd();
 		setMissionType();
 		SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.LOADING);
-		StartCoroutine(SingeltonBase<MenuManager>.Instance.LoadScene(1f));
+		// Run by the MenuManager: the LOADING state destroys this menu, and its coroutines with it.
+		SingeltonBase<MenuManager>.Instance.StartCoroutine(SingeltonBase<MenuManager>.Instance.LoadScene(1f));
 	}
 	
 	public void onNextBtnClick()

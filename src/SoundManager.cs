@@ -120,13 +120,11 @@ public class SoundManager : SingeltonBase<SoundManager>
 	}
 
 	/// <summary>
-	/// Silences the music and the gait loops; only the effect source stays as it is.
+	/// Silences the music only: the effects play on, and the gait loops, which the failed menu
+	/// stops, keep the sound setting.
 	/// </summary>
 	public void muteMusicExceptEffectSource()
 	{
 		musicSource.mute = true;
-		runSource.mute = true;
-		walkSource.mute = true;
-		fastRunSource.mute = true;
 	}
 }

@@ -31,13 +31,16 @@ public class PauseAndLevelEndTests : EngineTest
 		musicButton = Tagged("btnMusic", "btnMusic", typeof(Image));
 	}
 
-	static LevelExitListener PauseMenu(string button)
+	// The pause button freezes the game, and the PAUSEMENU state opens the menu.
+	LevelExitListener PauseMenu(string button)
 	{
-		GameObject menu = Tagged("PauseMenu", "LevelExit");
-		GameObject child = Child(menu, button, typeof(Image), typeof(Scrollbar));
-		var listener = child.AddComponent<LevelExitListener>();
+		GameObject menu = Host.Prefab("uGUIMenus/PauseMenu");
+		menu.tag = "LevelExit";
+		Child(menu, button, typeof(Image), typeof(Scrollbar), typeof(LevelExitListener));
+		pause.Freeze();
+		GameManager.Instance.ChangeState(State.PAUSEMENU);
 		Host.RunFrames(1);
-		return listener;
+		return Object.FindObjectOfType<LevelExitListener>();
 	}
 
 	[Fact]
@@ -77,7 +80,6 @@ public class PauseAndLevelEndTests : EngineTest
 		Host.RunFor(0.5f);
 		Assert.Equal(1f, image.canvasRenderer.GetAlpha(), 3);
 
-		Time.timeScale = 0;
 		resume.BtnOnClick();
 		Host.RunFrames(1);
 		Assert.False(Music.mute || Effects.mute || Variables.isPaused);
@@ -103,7 +105,6 @@ public class PauseAndLevelEndTests : EngineTest
 			LevelExitListener listener = PauseMenu(exit.button);
 			Host.Log.Clear();
 			Variables.isLevelFail = true;
-			Time.timeScale = 0;
 			exit.click(listener);
 			Host.RunFrames(1);
 			Assert.Equal(exit.level, string.Concat(Host.Log.Where(l => l.StartsWith("Loaded level ")).Select(l => l.Substring(13))));
@@ -117,6 +118,7 @@ public class PauseAndLevelEndTests : EngineTest
 		LevelExitListener retry = PauseMenu("btnRetry");
 		retry.onRetryBtnClick();
 		Host.RunFor(1.05f);
+		Assert.Null(GameObject.FindWithTag("LevelExit"));
 		Assert.False(horse.enabled);
 		Assert.Equal(State.LOADING, GameManager.Instance.GetCurrentGameState());
 		Assert.Equal("Horse_Racing", Application.loadedLevelName);
@@ -212,13 +214,14 @@ public class PauseAndLevelEndTests : EngineTest
 		Assert.Equal(0, PlayerPrefs.GetInt("isDoubleRewardPurchased", 1));
 		Host.RunFor(1f);
 		Assert.Equal("Loaded level Horse_Racing", Loaded());
+		// The next ride's run loop follows the sound setting again.
+		SoundManager.Instance.playRunSound();
+		Assert.Equal("Audio: play Run (loop)", Host.Log.Last());
 
 		Level();
-		fail = LevelFail();
-		GameObject complete = Tagged("LevelComplete", "LevelComplete");
-		fail.onCloseBtnClick();
+		LevelFail().onCloseBtnClick();
 		Host.RunFrames(1);
-		Assert.True(complete == null);
+		Assert.Null(GameObject.FindWithTag("LevelFail"));
 	}
 
 	[Fact]
@@ -296,5 +299,17 @@ public class PauseAndLevelEndTests : EngineTest
 		locked.OnBtnCancel();
 		Host.RunFrames(1);
 		Assert.True(locked == null);
+	}
+
+	[Fact]
+	public void UnlockingPastAnEpisodesLastLevelGoesOnInTheNextEpisode()
+	{
+		UserPrefs.currentLevel = 24;
+		UserPrefs.unlockLevelsArrays[0] = 25;
+		UserPrefs.totalCoins = Constants.LEVEL_UNLOCK_PRICE;
+		LockedLevel(out _, out _).OnBtnUnlockLevel();
+		Host.RunFrames(2);
+		Assert.Equal(new[] { 2, 1, 2, 1 }, new[] { "currentEpisode", "currentLevel", "unlockLevelsArrays1", "episodeUnlockArray1" }.Select(k => PlayerPrefs.GetInt(k)));
+		Assert.Equal("Loaded level Horse_Racing", Loaded());
 	}
 }
