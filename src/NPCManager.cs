@@ -19,6 +19,10 @@ public class NPCManager : MonoBehaviour {
                 if (!hitColliders[i].name.Contains(tropicalFishGroup))
                 {
                     hitColliders[i].GetComponent<NPC>().getNPCAnimation().turnOnAnimator();
+                    if (hitColliders[i].GetComponent<NPCAlly>())
+                    {
+                        hitColliders[i].GetComponent<NPCAlly>().useAnimator(true);
+                    }
                 }
             }
         }

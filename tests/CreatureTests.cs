@@ -27,7 +27,7 @@ public class CreatureTests : EngineTest
 		new GameObject("NPCs").AddComponent<NPCManager>();
 
 		Host.RunFor(1f);
-		Assert.True(ally.GetComponent<Animator>().enabled);
+		Assert.True(ally.GetComponent<Animator>().enabled && ally.getNPCAnimation().currentAnimationEquals("IsLocomotion"));
 		Assert.False(far.GetComponent<Animator>().enabled || quest.GetComponent<Animator>().enabled);
 		Assert.Equal(new Vector3(0, 0, 500), far.transform.position);
 		Assert.Equal(150f, ally.transform.eulerAngles.y, 2);
