@@ -155,6 +155,7 @@ public class LevelExitListener : MonoBehaviour {
 		SingeltonBase<SoundManager>.Instance.stopFastRunSound();
 		SingeltonBase<SoundManager>.Instance.stopWalkSound();
 		Time.timeScale = 1;
+		Variables.isPaused = false;
 		Instantiate(Resources.Load("uGUIMenus/Loading"));
 		
 		SingeltonBase<AdsManager>.Instance.ShowMopubAdOnLevelEnd();

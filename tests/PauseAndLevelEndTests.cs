@@ -118,6 +118,7 @@ public class PauseAndLevelEndTests : EngineTest
 		LevelExitListener retry = PauseMenu("btnRetry");
 		retry.onRetryBtnClick();
 		Host.RunFor(1.05f);
+		Assert.False(Variables.isPaused);
 		Assert.Null(GameObject.FindWithTag("LevelExit"));
 		Assert.False(horse.enabled);
 		Assert.Equal(State.LOADING, GameManager.Instance.GetCurrentGameState());
