@@ -178,9 +178,9 @@ public class LevelFailListener : MonoBehaviour
 				// Unlocks the next episode, moves to it and saves before any scene load.
 				UserPrefs.episodeUnlockArray[UserPrefs.currentEpisode] = true;
 				UserPrefs.currentEpisode++;
-				// Reset to 0 here and incremented once more in LevelOfNextEp, so the next episode
-				// starts at level index 1.
-				UserPrefs.currentLevel = 0;
+				// Set to -1 here and incremented in LevelOfNextEp, so the next episode starts at its
+				// first level, index 0.
+				UserPrefs.currentLevel = -1;
 				UserPrefs.Save();
 				LevelOfNextEp();
 			}	
@@ -202,6 +202,8 @@ public class LevelFailListener : MonoBehaviour
 	private void LevelOfNextEp()
 	{
 		UserPrefs.currentLevel = UserPrefs.currentLevel + 1;	
+		// Saved again, since NextLevel saved the -1 it set before this increment.
+		UserPrefs.Save();
 		
 		// With a vehicle menu present the player goes there first. Otherwise the next level loads
 		// directly.

@@ -17,7 +17,8 @@ public class RewardManager : SingletonForScripts<RewardManager>
 			{
 				UserPrefs.episodeUnlockArray[UserPrefs.currentEpisode] = true;
 				UserPrefs.currentEpisode++;
-				UserPrefs.currentLevel = 0;
+				// Incremented below to the next episode's first level, index 0.
+				UserPrefs.currentLevel = -1;
 			}
 			UserPrefs.currentLevel = UserPrefs.currentLevel + 1;
 			// The unlock count covers the level indices below it.

@@ -310,7 +310,12 @@ public class PauseAndLevelEndTests : EngineTest
 		UserPrefs.totalCoins = Constants.LEVEL_UNLOCK_PRICE;
 		LockedLevel(out _, out _).OnBtnUnlockLevel();
 		Host.RunFrames(2);
-		Assert.Equal(new[] { 2, 1, 2, 1 }, new[] { "currentEpisode", "currentLevel", "unlockLevelsArrays1", "episodeUnlockArray1" }.Select(k => PlayerPrefs.GetInt(k)));
+		Assert.Equal(new[] { 2, 0, 1, 1 }, new[] { "currentEpisode", "currentLevel", "unlockLevelsArrays1", "episodeUnlockArray1" }.Select(k => PlayerPrefs.GetInt(k)));
 		Assert.Equal("Loaded level Horse_Racing", Loaded());
+
+		Level();
+		UserPrefs.currentLevel = 24;
+		LevelFail().NextLevel();
+		Assert.Equal((3, 0, 0), (UserPrefs.currentEpisode, UserPrefs.currentLevel, PlayerPrefs.GetInt("currentLevel")));
 	}
 }
