@@ -36,6 +36,8 @@ public class MissionObjectiveController : MonoBehaviour
 	void Update ()
 	{
 		if (startFade==true) {
+			// Cleared so the fade starts once.
+			startFade = false;
 			StartCoroutine (FadeTo (0f, 6f));
 		}
 	}

@@ -151,7 +151,9 @@ public class HudAndCameraTests : EngineTest
 
 		Host.RunFor(4.9f);
 		Assert.Equal(1f, shown.GetComponent<CanvasGroup>().alpha);
-		Host.RunFor(3f);
+		Host.RunFor(0.5f);
+		Assert.True(shown.GetComponent<CanvasGroup>().alpha > 0.3f);
+		Host.RunFor(2.5f);
 		Assert.True(shown.GetComponent<CanvasGroup>().alpha < 0.01f);
 
 		Variables.currentMissionCount = 3;
