@@ -183,7 +183,7 @@ public class Radar : MonoBehaviour
 			GameObject player = GameObject.FindGameObjectWithTag ("Player");
 			// The rotation applies to every later GUI draw in this OnGUI call, which is why the
 			// rotated centre texture is drawn last.
-			GUIUtility.RotateAroundPivot(PlayerCamera.transform.eulerAngles.y - player.transform.rotation.y -180f, new Vector2(_radarCenter.x, _radarCenter.y));
+			GUIUtility.RotateAroundPivot(PlayerCamera.transform.eulerAngles.y - player.transform.eulerAngles.y -180f, new Vector2(_radarCenter.x, _radarCenter.y));
 			GUI.DrawTexture(rs, radarCentreTexture);
 
 		}

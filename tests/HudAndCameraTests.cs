@@ -115,13 +115,15 @@ public class HudAndCameraTests : EngineTest
 	[Fact]
 	public void RadarDrawsItsRingsAndTheBlipsInRange()
 	{
-		Tagged("Horse", "Player");
+		Tagged("Horse", "Player").transform.rotation = Quaternion.Euler(0, 90, 0);
 		Tagged("Near", "AIHorses").transform.position = new Vector3(10, 0, 20);
 		Tagged("Far", "AIHorses").transform.position = new Vector3(2000, 0, 0);
 		var radar = new GameObject("Radar").AddComponent<Radar>();
 		radar.radarCenterTag = "Player";
 		radar.radarBlip1Active = true;
 		radar.radarBlip1Tag = "AIHorses";
+		radar.radarCenterActive = true;
+		radar.PlayerCamera = new GameObject("Camera");
 		Host.RunFrames(1);
 
 		Texture2D rings = radar.radarTexture;
@@ -131,8 +133,9 @@ public class HudAndCameraTests : EngineTest
 		Assert.Equal(radar.radarBackgroundB, rings.GetPixel(192 + 120, 192));
 		Assert.Equal(radar.radarBackgroundA, rings.GetPixel(192 + 170, 192));
 		Assert.Equal(new Color(0, 0, 0), rings.GetPixel(0, 0));
-		Assert.Equal(2, Host.GuiDraws.Count);
+		Assert.Equal(4, Host.GuiDraws.Count);
 		Assert.Same(rings, Host.GuiDraws[0].image);
+		Assert.Equal(-270f, Host.GuiDraws[3].angle, 2);
 	}
 
 	[Fact]
