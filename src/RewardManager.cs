@@ -17,10 +17,12 @@ public class RewardManager : SingletonForScripts<RewardManager>
 			{
 				UserPrefs.episodeUnlockArray[UserPrefs.currentEpisode] = true;
 				UserPrefs.currentEpisode++;
-				// Incremented below to the next episode's first level, index 0.
-				UserPrefs.currentLevel = -1;
+				UserPrefs.currentLevel = 0;
 			}
-			UserPrefs.currentLevel = UserPrefs.currentLevel + 1;
+			else
+			{
+				UserPrefs.currentLevel = UserPrefs.currentLevel + 1;
+			}
 			// The unlock count covers the level indices below it.
 			UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode - 1] = Mathf.Max(UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode - 1], UserPrefs.currentLevel + 1);
 			UserPrefs.Save();
