@@ -125,6 +125,6 @@ public class SoundManager : SingeltonBase<SoundManager>
 	/// </summary>
 	public void muteMusicExceptEffectSource()
 	{
-		musicSource.mute = true;
+		MuteMusic();
 	}
 }
