@@ -18,7 +18,7 @@ namespace Prime31
 				//SoundManager click
 		    	SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
 				
-				SocialManager soc = (SocialManager)GameObject.FindWithTag("SocialManager").GetComponent<SocialManager>();
+				SocialManager soc = GameObject.FindWithTag("SocialManager").GetComponent<SocialManager>();
 				// When not logged in, this click only starts the login. The tweet popup opens on a
 				// later click.
 				if(soc.TwitterIsLogedIn()){
@@ -37,7 +37,7 @@ namespace Prime31
 			}else
 			if(this.name.Equals("btnPostTweet"))
 			{
-				SocialManagerLocalize soc = (SocialManagerLocalize)GameObject.FindWithTag("TweetField").GetComponent<SocialManagerLocalize>();
+				SocialManagerLocalize soc = GameObject.FindWithTag("TweetField").GetComponent<SocialManagerLocalize>();
 				soc.postTweet();
 				
 				//SoundManager unmute
@@ -56,7 +56,7 @@ namespace Prime31
 			}else
 			if(this.name.Equals("btnCancelTweet"))
 			{
-				SocialManagerLocalize soc = (SocialManagerLocalize)GameObject.FindWithTag("TweetField").GetComponent<SocialManagerLocalize>();
+				SocialManagerLocalize soc = GameObject.FindWithTag("TweetField").GetComponent<SocialManagerLocalize>();
 				soc.hideTwitterDialogue();
 			
 				//SoundManager unmute
