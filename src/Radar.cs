@@ -281,11 +281,11 @@ public class Radar : MonoBehaviour
 	/// </summary>
 	void DrawFilledCircle(Texture2D tex, int cx, int cy, int r, Color c)
 	{
-		for (int cicrleX = -r; cicrleX < r; cicrleX++)
+		for (int circleX = -r; circleX < r; circleX++)
 		{
-			int cicrleHefgeY = (int) Mathf.Sqrt(r * r -cicrleX * cicrleX);
-			for (int cicrleY = -cicrleHefgeY; cicrleY < cicrleHefgeY; cicrleY++)
-				tex.SetPixel(cicrleX + cx, cicrleY + cy, c);
+			int circleHalfHeight = (int) Mathf.Sqrt(r * r -circleX * circleX);
+			for (int circleY = -circleHalfHeight; circleY < circleHalfHeight; circleY++)
+				tex.SetPixel(circleX + cx, circleY + cy, c);
 		}
 	
 	}
