@@ -74,9 +74,9 @@ public class Player : MonoBehaviour
 		// below.
 		moveDirection = new Vector3(0, 0, y);
 		moveDirection = transform.TransformDirection(moveDirection);
-		// The fixed 10 overrides speeds set in IntializeParamters, which NavigatePlayer never
+		// moveSpeed overrides speeds set in IntializeParamters, which NavigatePlayer never
 		// reads.
-		moveDirection *= 10.0f;
+		moveDirection *= moveSpeed;
 		// Gravity pulls down each frame because CharacterController.Move applies no gravity of its
 		// own.
 		moveDirection.y -= Gravity * Time.deltaTime;
