@@ -224,14 +224,12 @@ public class LevelExitListener : MonoBehaviour {
 		if(UserPrefs.isSound == true)
 		{
 			UserPrefs.isSound = false;
-			Sprite spc = references.GetSprite("sound-off");
-			btnSound.GetComponent<Image>().sprite = spc;
+			btnSound.GetComponent<Image>().sprite = references.GetSprite("sound-off");
 		}
 		else
 		{
 			UserPrefs.isSound = true;
-			Sprite spd = references.GetSprite("sound-on");
-			btnSound.GetComponent<Image>().sprite = spd;
+			btnSound.GetComponent<Image>().sprite = references.GetSprite("sound-on");
 		}
 		
 		UserPrefs.Save();
@@ -252,12 +250,12 @@ public class LevelExitListener : MonoBehaviour {
 		if(UserPrefs.isMusic == true)
 		{
 			UserPrefs.isMusic = false;
-			btnMusic.GetComponent<Image>().sprite = references.GetSprite("music-off");;
+			btnMusic.GetComponent<Image>().sprite = references.GetSprite("music-off");
 		}
 		else
 		{
 			UserPrefs.isMusic = true;
-			btnMusic.GetComponent<Image>().sprite = references.GetSprite("music-on");;
+			btnMusic.GetComponent<Image>().sprite = references.GetSprite("music-on");
 		}
 		
 		UserPrefs.Save();
