@@ -17,7 +17,7 @@ public class LevelExitListener : MonoBehaviour {
 	Image[] Images;
 	Text[] Text;
 	
-	FadeInOut obj;
+	FadeInOut fadeInOut;
 	EventHandler handle;
 	private GameObject btnMusic;
 	private GameObject btnSound;
@@ -29,11 +29,11 @@ public class LevelExitListener : MonoBehaviour {
 		handle = GameObject.FindWithTag("Hud").GetComponent<EventHandler>();
 	    Images = GetComponentsInChildren<Image>();
 		Text = GetComponentsInChildren<Text>();
-		obj =GameObject.FindWithTag("Manager").GetComponent<FadeInOut>();
+		fadeInOut = GameObject.FindWithTag("Manager").GetComponent<FadeInOut>();
 		// Sets the texts and images to alpha 0 at once, then fades them to 1 over half a second,
 		// so the menu fades in rather than appearing at full opacity.
-		obj.CrossFade(Text, Images, 0, 0);
-		obj.CrossFade(Text, Images, 1, .5f);
+		fadeInOut.CrossFade(Text, Images, 0, 0);
+		fadeInOut.CrossFade(Text, Images, 1, .5f);
 		
 		TiltSensitivityBar = gameObject.GetComponentInChildren<Scrollbar>();
 		
@@ -177,8 +177,8 @@ public class LevelExitListener : MonoBehaviour {
 		else
 			SingeltonBase<SoundManager>.Instance.MuteMusic();
 		
-		obj.CrossFade(Text, Images, 1, .5f);
-		obj.CrossFade(handle.Text, handle.Images, 1, .3f);
+		fadeInOut.CrossFade(Text, Images, 1, .5f);
+		fadeInOut.CrossFade(handle.Text, handle.Images, 1, .3f);
 		Time.timeScale = 1;
 		SingeltonBase<AdsManager>.Instance.ShowMopubAdOnLevelEnd();
 		SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.MAINMENU);
@@ -198,7 +198,7 @@ public class LevelExitListener : MonoBehaviour {
 		else
 			SingeltonBase<SoundManager>.Instance.MuteMusic();
 		
-		obj.CrossFade(handle.Text, handle.Images, 1, .3f);
+		fadeInOut.CrossFade(handle.Text, handle.Images, 1, .3f);
         Time.timeScale = 1;
         Variables.isPaused = false;
         manager.GetComponent<PauseResume>().UnFreeze();
@@ -280,7 +280,7 @@ public class LevelExitListener : MonoBehaviour {
         if(this.name.Equals("btn_Resume") || this.name.Equals("No_Btn"))
         {
             
-            obj.CrossFade(handle.Text, handle.Images, 1, .3f);
+            fadeInOut.CrossFade(handle.Text, handle.Images, 1, .3f);
             Time.timeScale = 1;
             Variables.isPaused = false;
             Destroy( GameObject.FindWithTag("LevelExit"));

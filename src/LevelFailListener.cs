@@ -10,7 +10,7 @@ public class LevelFailListener : MonoBehaviour
 	private GameObject manager;
 	Image[] Images;
 	Text[] Text;
-	FadeInOut obj;
+	FadeInOut fadeInOut;
 	
 	public Button btnUpgrade;
 	public Button btn_Home;
@@ -20,11 +20,11 @@ public class LevelFailListener : MonoBehaviour
 	
 	void Awake()
 	{
-		obj = GameObject.FindWithTag("Manager").GetComponent<FadeInOut>();
+		fadeInOut = GameObject.FindWithTag("Manager").GetComponent<FadeInOut>();
 		Images = GetComponentsInChildren<Image>();
 		Text = GetComponentsInChildren<Text>();
-		obj.CrossFade(Text, Images, 0, 0);
-		obj.CrossFade(Text, Images, 1, 1);
+		fadeInOut.CrossFade(Text, Images, 0, 0);
+		fadeInOut.CrossFade(Text, Images, 1, 1);
 		
 		// With all three stats at 10 there is nothing left to upgrade. The button is hidden and
 		// disabled, and Home and Retry are moved to take its place.

@@ -5,13 +5,13 @@ public class SelectionMenuButtonHandler : MonoBehaviour {
 
 	private Image[] Images;
 	private Text[] Text;
-	private FadeInOut obj;
+	private FadeInOut fadeInOut;
 
 	void Start () {
 		// Only children present at Start are gathered for the cross-fade.
 		Images = GetComponentsInChildren<Image>();
 		Text = GetComponentsInChildren<Text>();
-		obj = GameObject.FindWithTag("Referrer").GetComponent<FadeInOut>();
+		fadeInOut = GameObject.FindWithTag("Referrer").GetComponent<FadeInOut>();
 	}
 
 	public void onBtnClick (GameObject sender) {
@@ -31,7 +31,7 @@ public class SelectionMenuButtonHandler : MonoBehaviour {
 
 		} else if (sender.name.Equals("btn_Play")) {
 			
-			obj.CrossFade (Text, Images, 0, .5f);
+			fadeInOut.CrossFade (Text, Images, 0, .5f);
             // A locked selection falls back to character 0 before saving, so a locked character is
             // never stored or played.
             if(!UserPrefs.playerUnlockArray[UserPrefs.playerID])
